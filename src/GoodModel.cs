@@ -246,8 +246,7 @@ public class GoodModel : MonoBehaviour
 
         if (m_goodInfo.goodLv > 0 && m_goodInfo.goodType == GameDefine.EN_GoodType.GoodWeapen)
         {
-                // The level badge stays hidden in both branches; only the text gets set.
-                m_lvImg.gameObject.SetActive(false);
+                m_lvImg.gameObject.SetActive(true);
                 m_lvText.text = string.Format("{0}{1}", "Lv", m_goodInfo.goodLv);
         }
         else
@@ -302,6 +301,7 @@ public class GoodModel : MonoBehaviour
                 m_songNum.text = m_jinsong[m_goodInfo.goodId - 1];
             }
 
+            m_songboard.SetActive(true);
             // Big gold and big diamond packs never show the bonus board.
             if (m_goodInfo.kindsId == BuyManager.EN_KindType.e_BigDiamond ||
                 m_goodInfo.kindsId == BuyManager.EN_KindType.e_BigGOld)

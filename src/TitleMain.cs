@@ -171,6 +171,7 @@ public class TitleMain : MonoBehaviour
         PlayerDataManager.GetInstance().SavePlayerData();
 
         RankManager.Instance.Init();
+        GuideManager.Instance();
 
         SaveManager.Instance.LoadOnlineData();
         EnergyMgr.Instance.Init();

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class PauseGameManager
+{
+    private static PauseGameManager m_instance;
+
+    public static PauseGameManager Instance()
+    {
+        if (m_instance == null)
+        {
+            m_instance = new PauseGameManager();
+        }
+        return m_instance;
+    }
+
+    public void PauseGame()
+    {
+        Time.timeScale = 0;
+    }
+
+    public void ResumeGame()
+    {
+        Time.timeScale = 1;
+    }
+}

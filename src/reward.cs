@@ -1,0 +1,6 @@
+/// <summary>
+/// The reward table (Resources/config/reward.txt).
+/// </summary>
+public class reward : TableConfig<reward>
+{
+}
