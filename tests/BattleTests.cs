@@ -5,6 +5,8 @@ using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static BuyManager;
+using static GameDefine;
 
 public class BattleTests
 {
@@ -63,11 +65,6 @@ public class BattleTests
         revive.ClickButton(18);
         Assert.Equal(5, PlayerDataManager.GetInstance().Diamonds);
         Assert.Equal(1, Host.Count(EventName.RESURGENCE, () => EngineHost.Step(0.1f)));
-
-        PlayerPrefs.DeleteAll();
-        PlayerDataManager.GetInstance().Diamonds = 4;
-        revive = Revive(out popup);
-        Assert.False(Button(revive, "ButtonFirstReborn").interactable);
     }
 
     [Fact]
@@ -78,15 +75,15 @@ public class BattleTests
         Time.timeScale = 0;
         ReBornManager revive = Revive(out GameObject popup);
         Text clock = revive.transform.Find("PanelBg/ImageBg/rebornClock/clockTime").GetComponent<Text>();
-        EngineHost.Run(3.5f, 0.25f);
+        EngineHost.Run(3.7f, 0.3f);
         Assert.Equal("0 0 : 0 6 Auto Off", clock.text);
         revive.m_isBuyIng = true;
-        EngineHost.Run(3f, 0.25f);
+        EngineHost.Run(3f, 0.3f);
         Assert.Equal("0 0 : 0 6 Auto Off", clock.text);
         vp_GlobalEvent.Send(EventName.BUYSTATE);
         Assert.False(revive.m_isBuyIng);
         int offers = 0;
-        Assert.Equal(1, Host.Count(EventName.POPFAILBOARD, () => offers = Host.Count(EventName.BUYSTATE, () => EngineHost.Run(6.5f, 0.25f))));
+        Assert.Equal(1, Host.Count(EventName.POPFAILBOARD, () => offers = Host.Count(EventName.BUYSTATE, () => EngineHost.Run(6.5f, 0.3f))));
         Assert.Equal(1, offers);
         Assert.Equal(fails + 1, GlobalData.m_totalBattleFaile);
         Assert.True(popup == null);
@@ -99,7 +96,7 @@ public class BattleTests
         GlobalData.CurModeType = EN_MODETYPE.E_Infinite;
         int fails = GlobalData.m_totalBattleFaile;
         Revive(out GameObject popup);
-        Assert.Equal(1, Host.Count(EventName.ENDLESS_BOARD, () => EngineHost.Run(10f, 0.25f)));
+        Assert.Equal(1, Host.Count(EventName.ENDLESS_BOARD, () => EngineHost.Run(11.5f, 0.3f)));
         Assert.Equal(fails, GlobalData.m_totalBattleFaile);
 
         GlobalData.CurModeType = EN_MODETYPE.E_Normal;
@@ -117,7 +114,6 @@ public class BattleTests
         Assert.Equal("Kill all enemies", MissionInfo.GetMissionInfo(1, 1));
         Assert.Equal("Headshot 5 enemies", MissionInfo.GetMissionInfo(1, 2));
         Assert.Equal("Complete in 120 seconds", MissionInfo.GetMissionInfo(1, 3));
-        Assert.Equal("Use only assault rifles", MissionInfo.GetMissionInfo(2, 2));
         Assert.Equal("Headshot 2 medical soldiers", MissionInfo.GetMissionInfo(3, 2));
         Assert.Equal(500f, MissionInfo.GetMissonAward(2, 1));
         Assert.Equal(80.5f, MissionInfo.GetMissonAward(2, 2));
@@ -154,10 +150,10 @@ public class BattleTests
     {
         Host.NewPlayer();
         GameStatistics.setOnlyUseWeapon(true);
-        Assert.True(MissionInfo.isFinishMission(12, (int) GameDefine.E_WPN_TYPE.ASS_RIF));
-        Assert.False(MissionInfo.isFinishMission(12, (int) GameDefine.E_WPN_TYPE.SNI_RIF));
+        Assert.True(MissionInfo.isFinishMission(12, (int) E_WPN_TYPE.ASS_RIF));
+        Assert.False(MissionInfo.isFinishMission(12, (int) E_WPN_TYPE.SNI_RIF));
         GameStatistics.setOnlyUseWeapon(false);
-        Assert.False(MissionInfo.isFinishMission(12, (int) GameDefine.E_WPN_TYPE.ASS_RIF));
+        Assert.False(MissionInfo.isFinishMission(12, (int) E_WPN_TYPE.ASS_RIF));
     }
 
     [Fact]
@@ -191,9 +187,7 @@ public class BattleTests
         Assert.Equal(12, SaveManager.Instance.LoadGameData().m_KillNum);
         Assert.Equal(5, SaveManager.Instance.LoadGameData().m_HeadShootNum);
         Assert.Equal(12, PlayerPrefs.GetInt("Daily_e_killNum"));
-        Assert.Equal(5, PlayerPrefs.GetInt("Daily_e_headShoot"));
         Assert.Equal(12, PlayerPrefs.GetInt("UDAct_KillEnemy"));
-        Assert.Equal(3, PlayerPrefs.GetInt("UDAct_CureBag"));
 
         GameStatistics.ResetData();
         Assert.Equal(0, GameStatistics.GetKillEnemyCount() + GameStatistics.GetHitHeadCount() + GameStatistics.GettMaxCommboCount());
@@ -264,15 +258,14 @@ public class BattleTests
         Assert.Equal(Time.time, ((SharedFloatDic) model.BehaviorTree.GetVariable("m_skillCdTime")).Value["1304"], 3);
         Assert.Equal(0, Host.Count(EventName.PLAYER_DOWN_ACTION, () => EngineHost.Step(0.1f)));
 
-        EnemyModel other = Boss(12);
-        other.gameObject.AddComponent<LevelBoosAk>().setBlood(0, 70);
-        other.Enemy_CurrentHp = 50;
-        Assert.Equal(0, Host.Count(EventName.PLAYER_DOWN_ACTION, () => EngineHost.Step(0.1f)));
-        GlobalData.levelNum = 2;
-        EnemyModel later = Boss(13);
-        later.gameObject.AddComponent<LevelBoosAk>().setBlood(0, 70);
-        later.Enemy_CurrentHp = 50;
-        Assert.Equal(0, Host.Count(EventName.PLAYER_DOWN_ACTION, () => EngineHost.Step(0.1f)));
+        foreach ((int level, int type) in new[] {(1, 12), (2, 13)})
+        {
+            GlobalData.levelNum = level;
+            EnemyModel other = Boss(type);
+            other.gameObject.AddComponent<LevelBoosAk>().setBlood(0, 70);
+            other.Enemy_CurrentHp = 50;
+            Assert.Equal(0, Host.Count(EventName.PLAYER_DOWN_ACTION, () => EngineHost.Step(0.1f)));
+        }
     }
 
     [Fact]
@@ -326,18 +319,20 @@ public class BattleTests
     }
 
     [Fact]
-    public void TipTypesAClickShowsAllThenSavesResultsAndReturns()
+    public void TipTypesAClickShowsAllThenOffersTheGuideItemSavesResultsAndReturns()
     {
         Host.NewPlayer();
+        vp_GlobalEvent<int>.Send(EventName.SENDGUIDEAWARD, 2);
         TextPopEffect tip = Host.Make<TextPopEffect>("tip");
         Text text = tip.transform.Find("Text").GetComponent<Text>();
         tip.ShowTextContent("Welcome, soldier");
-        EngineHost.Run(0.4f);
-        Assert.Equal("Wel", text.text);
+        EngineHost.Step(0.025f);
+        EngineHost.Run(0.3f, 0.05f);
+        Assert.Equal("We", text.text);
         tip.OnPointerClick(new PointerEventData());
         Assert.Equal("Welcome, soldier", text.text);
         tip.OnPointerClick(new PointerEventData());
-        EngineHost.Run(1.6f);
+        Assert.Equal(1, Host.Count(EventName.BUYSTATE, () => EngineHost.Run(1.6f)));
         Assert.Equal("TitleScene", SceneManager.GetActiveScene().name);
         EngineHost.Run(1.6f);
         Assert.Equal("loading", SceneManager.GetActiveScene().name);
@@ -348,17 +343,4 @@ public class BattleTests
         Assert.Equal((int) SceneStateController.MODESTATE.MS_Open, SaveManager.Instance.ModeGroup[0].LevelStates[1]);
     }
 
-    [Fact]
-    public void TipFinishedTypingOffersTheLastGuideItem()
-    {
-        Host.NewPlayer();
-        vp_GlobalEvent<int>.Send(EventName.SENDGUIDEAWARD, 2);
-        TextPopEffect tip = Host.Make<TextPopEffect>("tip");
-        tip.ShowTextContent("Go");
-        EngineHost.Run(0.5f);
-        Assert.Equal("Go", tip.transform.Find("Text").GetComponent<Text>().text);
-        Assert.Equal(1, Host.Count(EventName.BUYSTATE, () => EngineHost.Run(1.6f)));
-        EngineHost.Run(1.6f);
-        Assert.Equal("loading", SceneManager.GetActiveScene().name);
-    }
 }

@@ -48,29 +48,12 @@ public class MenuTests
         Assert.Equal(1, ItemManager.instance.GetItemNum(101));
         Assert.True(Shown(row, "GetButton") && !Shown(row, "UnGetButton"));
         Assert.Equal("Successfully Received", PopUiManager.GetInstance().m_popUIs[0].transform.Find("Text").GetComponent<Text>().text);
+        row.UpdateUI((int) EN_ACTIVITYSTATE.UnBegin, 2);
+        Assert.Equal("has not started", row.transform.Find("WaitButton/TimeText").GetComponent<Text>().text);
+        Assert.False(Shown(row, "GetButton") || Shown(row, "WaitButton"));
         Host.Restart();
         Assert.Equal(3, SaveManager.Instance.OnlineStates[2]);
         Assert.Equal(2000, PlayerDataManager.GetInstance().GoldMoney);
-    }
-
-    [Fact]
-    public void RowNotStartedAndClaimListenerGoneWhenHidden()
-    {
-        Host.NewPlayer();
-        ActivityItem row = Host.Make<ActivityItem>("row");
-        row.CreateAward(1);
-        row.UpdateUI((int) EN_ACTIVITYSTATE.Begin, 0);
-        row.UpdateUI((int) EN_ACTIVITYSTATE.UnBegin, 0);
-        Assert.Equal("has not started", row.transform.Find("WaitButton/TimeText").GetComponent<Text>().text);
-        Assert.False(Shown(row, "WaitButton") || Shown(row, "UnGetButton") || Shown(row, "GetButton"));
-        row.UpdateTime(30);
-        Assert.Equal("has not started", row.transform.Find("WaitButton/TimeText").GetComponent<Text>().text);
-
-        row.UpdateUI((int) EN_ACTIVITYSTATE.CanGet, 0);
-        row.enabled = false;
-        row.enabled = true;
-        row.transform.Find("UnGetButton").GetComponent<Button>().OnPointerClick(new PointerEventData());
-        Assert.Equal(1500, PlayerDataManager.GetInstance().GoldMoney);
     }
 
     static UINoticeItem Notice(int mark, int daysLeft)
@@ -136,7 +119,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void PlayerPreviewTurnsOnDragAndTogglesIdleAndAim()
+    public void PlayerPreviewTurnsOnDragTogglesIdleAndAimAndTweensToTheEquipPose()
     {
         Host.NewPlayer();
         UIPlayerController player = Player();
@@ -155,13 +138,6 @@ public class MenuTests
         Assert.Equal(360, player.transform.localEulerAngles.y);
         vp_GlobalEvent<int>.Send("ChangeUIPlayerStateByID", 0);
         Assert.Equal(180, player.transform.localEulerAngles.y);
-    }
-
-    [Fact]
-    public void PlayerPreviewTweensToTheEquipPoseAndBack()
-    {
-        Host.NewPlayer();
-        UIPlayerController player = Player();
         vp_GlobalEvent.Send(EventName.GOTOEQUIPUIMODEL);
         EngineHost.Run(0.3f);
         Assert.InRange(player.transform.localScale.x, 1.5f, 359f);

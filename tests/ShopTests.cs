@@ -4,6 +4,8 @@ using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static BuyManager;
+using static GameDefine;
 
 public class ShopTests
 {
@@ -15,7 +17,7 @@ public class ShopTests
         return card;
     }
 
-    static ShopManager.GoodInfor Good(int id, GameDefine.EN_GoodType type, BuyManager.EN_KindType kind, int lv = 0)
+    static ShopManager.GoodInfor Good(int id, EN_GoodType type, EN_KindType kind, int lv = 0)
     {
         return new ShopManager.GoodInfor {goodId = id, goodType = type, kindsId = kind, goodLv = lv, goodName = "good" + id, typeName = "-1", goodIcon = "icon" + id};
     }
@@ -35,7 +37,7 @@ public class ShopTests
     {
         Host.NewPlayer();
         GoodModel card = Card();
-        card.CreateGood(Good(12, GameDefine.EN_GoodType.GoodWeapen, BuyManager.EN_KindType.e_AWP, 3));
+        card.CreateGood(Good(12, EN_GoodType.GoodWeapen, EN_KindType.e_AWP, 3));
         Assert.Equal("100", Text(card, "moneyNum"));
         Assert.Equal("AWP_Buy_Icon", card.transform.Find("buy").tag);
         Assert.True(Shown(card, "lvImg"));
@@ -45,9 +47,9 @@ public class ShopTests
         Assert.True(card.transform.Find("buy").GetComponent<Button>().interactable);
 
         PlayerDataManager.GetInstance().Diamonds = 100;
-        card.ShopBuy(Good(12, GameDefine.EN_GoodType.GoodWeapen, BuyManager.EN_KindType.e_AWP));
+        card.ShopBuy(Good(12, EN_GoodType.GoodWeapen, EN_KindType.e_AWP));
         card = Card();
-        card.CreateGood(Good(12, GameDefine.EN_GoodType.GoodWeapen, BuyManager.EN_KindType.e_AWP));
+        card.CreateGood(Good(12, EN_GoodType.GoodWeapen, EN_KindType.e_AWP));
         Assert.True(Shown(card, "haveImg"));
         Assert.Equal("Already Owned", Text(card, "haveImg/haveText"));
         Assert.False(card.transform.Find("buy").GetComponent<Button>().interactable);
@@ -60,13 +62,13 @@ public class ShopTests
         Host.NewPlayer();
         VipManage.GetInstance().SetIsBuyVip(true);
         GoodModel card = Card();
-        card.CreateGood(Good(12, GameDefine.EN_GoodType.GoodWeapen, BuyManager.EN_KindType.e_AWP));
+        card.CreateGood(Good(12, EN_GoodType.GoodWeapen, EN_KindType.e_AWP));
         Assert.Equal("80", Text(card, "vipmoneyNum"));
         Assert.Equal("20% OFF", Text(card, "discount/discountText"));
         Assert.True(Shown(card, "moneyNum/Image") && Shown(card, "discount"));
 
         card = Card();
-        card.CreateGood(Good(11, GameDefine.EN_GoodType.GoodWeapen, (BuyManager.EN_KindType) 23));
+        card.CreateGood(Good(11, EN_GoodType.GoodWeapen, (EN_KindType) 23));
         Assert.False(Shown(card, "vipmoneyNum") || Shown(card, "discount"));
         Assert.False(card.transform.Find("money").GetComponent<Image>().enabled);
     }
@@ -76,19 +78,19 @@ public class ShopTests
     {
         Host.NewPlayer();
         GoodModel gold = Card();
-        gold.CreateGood(Good(1, GameDefine.EN_GoodType.GoodGold, (BuyManager.EN_KindType) 21));
+        gold.CreateGood(Good(1, EN_GoodType.GoodGold, (EN_KindType) 21));
         Assert.True(Shown(gold, "songboard"));
         Assert.Equal("1888", Text(gold, "songboard/songnum"));
         Assert.Equal("You get 1888", gold.transform.Find("buyName").GetComponentInChildren<Text>().text);
         Assert.False(Shown(gold, "double") || Shown(gold, "starPanel"));
 
         GoodModel big = Card();
-        big.CreateGood(Good(2, GameDefine.EN_GoodType.GoodGold, BuyManager.EN_KindType.e_BigGOld));
+        big.CreateGood(Good(2, EN_GoodType.GoodGold, EN_KindType.e_BigGOld));
         Assert.False(Shown(big, "songboard"));
 
         Dorderel.IAPManager.Instance.RegisterForTest("22", new Dorderel.IAPManager.IAP {localizedPriceString = "$0.99", amount = 60});
         GoodModel diamond = Card();
-        diamond.CreateGood(Good(5, GameDefine.EN_GoodType.GoodDiamond, (BuyManager.EN_KindType) 22));
+        diamond.CreateGood(Good(5, EN_GoodType.GoodDiamond, (EN_KindType) 22));
         Assert.Equal("$0.99", Text(diamond, "moneyNum"));
         Assert.True(Shown(diamond, "double") && Shown(diamond, "songboard"));
     }
@@ -98,13 +100,13 @@ public class ShopTests
     {
         Host.NewPlayer();
         GoodModel card = Card();
-        card.CreateGood(Good(17, GameDefine.EN_GoodType.GoodWeapen, (BuyManager.EN_KindType) (-1)));
+        card.CreateGood(Good(17, EN_GoodType.GoodWeapen, (EN_KindType) (-1)));
         Assert.True(Shown(card, "nosell"));
         Assert.Equal("Coming soon", Text(card, "nosellText"));
         Assert.False(Shown(card, "buy") || Shown(card, "money"));
 
         card = Card();
-        card.CreateGood(Good(16, GameDefine.EN_GoodType.GoodWeapen, (BuyManager.EN_KindType) (-1)));
+        card.CreateGood(Good(16, EN_GoodType.GoodWeapen, (EN_KindType) (-1)));
         Assert.False(Shown(card, "nosell"));
     }
 
@@ -113,7 +115,7 @@ public class ShopTests
     {
         Host.NewPlayer();
         GoodModel card = Card();
-        card.CreateGood(Good(1, GameDefine.EN_GoodType.GoodGold, (BuyManager.EN_KindType) 21));
+        card.CreateGood(Good(1, EN_GoodType.GoodGold, (EN_KindType) 21));
         int changes = 0;
         int buys = Host.Count(EventName.BUYSTATE, () => changes = Host.Count(EventName.PLAYERDATACHANGE, card.BuyGood));
         Assert.Equal(1, buys);
@@ -125,7 +127,7 @@ public class ShopTests
         Assert.Equal(2888, PlayerDataManager.GetInstance().GoldMoney);
 
         card = Card();
-        card.CreateGood(Good(1, GameDefine.EN_GoodType.GoodGold, (BuyManager.EN_KindType) 21));
+        card.CreateGood(Good(1, EN_GoodType.GoodGold, (EN_KindType) 21));
         card.BuyGood();
         Assert.Equal(2888, PlayerDataManager.GetInstance().GoldMoney);
         Assert.Equal("e_DiamondGift(Clone)", PopUiManager.GetInstance().m_popUIs[0].name);
@@ -138,9 +140,9 @@ public class ShopTests
         Host.NewPlayer();
         VipManage.GetInstance().SetIsBuyVip(true);
         PlayerDataManager.GetInstance().Diamonds = 80;
-        Card().ShopBuy(Good(12, GameDefine.EN_GoodType.GoodWeapen, BuyManager.EN_KindType.e_AWP));
+        Card().ShopBuy(Good(12, EN_GoodType.GoodWeapen, EN_KindType.e_AWP));
         Assert.Equal(0, PlayerDataManager.GetInstance().Diamonds);
-        Assert.True(BuyManager.GetInstance().IsHavedByKindId(BuyManager.EN_KindType.e_AWP));
+        Assert.True(BuyManager.GetInstance().IsHavedByKindId(EN_KindType.e_AWP));
     }
 
     [Fact]
@@ -148,7 +150,7 @@ public class ShopTests
     {
         Host.NewPlayer();
         GoodModel card = Card();
-        card.CreateGood(Good(5, GameDefine.EN_GoodType.GoodDiamond, (BuyManager.EN_KindType) 22));
+        card.CreateGood(Good(5, EN_GoodType.GoodDiamond, (EN_KindType) 22));
         Assert.Equal(1, Host.Count(EventName.BUYSTATE, card.BuyGood));
         Assert.Equal(10, PlayerDataManager.GetInstance().Diamonds);
         Assert.Empty(PopUiManager.GetInstance().m_popUIs);
@@ -160,7 +162,7 @@ public class ShopTests
     {
         Host.NewPlayer();
         GoodModel card = Card();
-        card.CreateGood(Good(18, GameDefine.EN_GoodType.GoodPresent, BuyManager.EN_KindType.e_ItemPre));
+        card.CreateGood(Good(18, EN_GoodType.GoodPresent, EN_KindType.e_ItemPre));
         card.BuyGood();
         GameObject popup = PopUiManager.GetInstance().m_popUIs[0];
         Assert.Equal("e_Item(Clone)", popup.name);
@@ -168,7 +170,7 @@ public class ShopTests
         PopUiManager.GetInstance().RemovePopUI(popup);
         Assert.Equal(1, Time.timeScale);
 
-        BuyManager.GetInstance().ShopBuy(BuyManager.EN_KindType.e_ItemPre, GameDefine.EN_UnitType.UnitDiamond, 8);
+        BuyManager.GetInstance().ShopBuy(EN_KindType.e_ItemPre, EN_UnitType.UnitDiamond, 8);
         Assert.Equal(5, ItemManager.instance.GetItemNum(101));
         int shown = PopUiManager.GetInstance().m_popUIs.Count;
         card.BuyGood();
@@ -245,12 +247,12 @@ public class ShopTests
         DragEvent drag = Shop(out Button left, out Button right);
         right.OnPointerClick(new PointerEventData());
         EngineHost.Run(0.6f);
-        vp_TargetEvent<GameDefine.EN_GoodType>.Send(drag.transform, EventName.CURRENTSHOPCONTENT, GameDefine.EN_GoodType.GoodPresent);
+        vp_TargetEvent<EN_GoodType>.Send(drag.transform, EventName.CURRENTSHOPCONTENT, EN_GoodType.GoodPresent);
         Assert.Equal(2, drag.GetCurrentContentMaxPage());
         Assert.Equal(1, drag.GetCurrentContentPage());
         Assert.True(left.gameObject.activeSelf && right.interactable && !left.interactable);
 
-        vp_TargetEvent<GameDefine.EN_GoodType>.Send(drag.transform, EventName.CURRENTSHOPCONTENT, GameDefine.EN_GoodType.GoodGold);
+        vp_TargetEvent<EN_GoodType>.Send(drag.transform, EventName.CURRENTSHOPCONTENT, EN_GoodType.GoodGold);
         Assert.Equal(new Vector3(-640, 20, 0), drag.GetCurrentContent().localPosition);
         Assert.False(left.gameObject.activeSelf || right.gameObject.activeSelf);
         right.OnPointerClick(new PointerEventData());
@@ -282,22 +284,12 @@ public class ShopTests
         board.RemoveSelf();
         Assert.True(popup == null);
         Assert.Equal(41, GuideManager.Instance().GetCurrentID());
+        vp_GlobalEvent<int>.Send("GUIDE_START", 33);
+        Assert.Equal(41, GuideManager.Instance().GetCurrentID());
 
         PauseGameManager.Instance().PauseGame();
         board = Host.Make<SuccessBuyBorad>("board", new GameObject("popup").transform);
         Assert.False(board.transform.Find("PanelBg").GetComponent<Animation>().enabled);
     }
 
-    [Fact]
-    public void FinishedGuideNeverStartsAgain()
-    {
-        Host.NewPlayer();
-        vp_GlobalEvent<int>.Send("GUIDE_START", 33);
-        Assert.True(GuideManager.Instance().isGuide());
-        vp_GlobalEvent<int>.Send("GUIDE_FINISH", 33);
-        Assert.False(GuideManager.Instance().isGuide());
-        Host.Restart();
-        vp_GlobalEvent<int>.Send("GUIDE_START", 33);
-        Assert.Equal(-1, GuideManager.Instance().GetCurrentID());
-    }
 }

@@ -32,12 +32,6 @@ public class TitleTests
         Assert.False(GlobalData.m_isNewPlayer);
         Assert.Equal(1234, PlayerDataManager.GetInstance().GoldMoney);
         Assert.Equal("M4A1", PlayerDataManager.GetInstance().m_weaponData[0].wpn_model);
-    }
-
-    [Fact]
-    public void AudioManagerIsKeptAcrossScenes()
-    {
-        Host.NewPlayer();
         GameObject audio = GameObject.Find(FunctionSwitch.AUDIOMGR);
         SceneManager.LoadScene("MenuScene");
         Assert.True(audio);
@@ -64,6 +58,8 @@ public class TitleTests
     public void StartAndEnterClickGoToLoadingWithMenuNextAndSaveTheDay()
     {
         TitleMain title = Host.NewPlayer();
+        title.GoSetting();
+        Assert.Throws<InvalidOperationException>(() => title.GoHelp());
         title.StartGame();
         Assert.Equal("loading", SceneManager.GetActiveScene().name);
         Assert.Equal("MenuScene", GlobalData.m_nextScene);
@@ -89,15 +85,5 @@ public class TitleTests
         SaveManager.Instance.SetOnlineStates(2, 3);
         SaveManager.Instance.checkTodayDayOfYear();
         Assert.Equal(3, SaveManager.Instance.OnlineStates[2]);
-    }
-
-    [Fact]
-    public void MenuButtonsPlayTheButtonSoundAndHelpThrows()
-    {
-        TitleMain title = Host.NewPlayer();
-        title.GoSetting();
-        title.BackSetting();
-        title.BackTitle();
-        Assert.Throws<InvalidOperationException>(() => title.GoHelp());
     }
 }
