@@ -46,11 +46,6 @@ namespace UnityEngine
         {
             return a + (b - a) * Mathf.Clamp01(t);
         }
-
-        public override string ToString()
-        {
-            return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z);
-        }
     }
 
     /// <summary>Held as euler angles: no quaternion maths in the stand-in.</summary>
@@ -145,8 +140,7 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        WindowsEditor = 7,
-        Android = 11
+        WindowsEditor = 7
     }
 
     public static class Application

@@ -33,11 +33,6 @@ namespace UnityEngine
             m_invokes.RemoveAll(c => c.m_method == methodName);
         }
 
-        public void CancelInvoke()
-        {
-            m_invokes.Clear();
-        }
-
         internal void RunDueInvokes()
         {
             foreach (InvokeCall call in m_invokes.ToList())
