@@ -35,8 +35,8 @@ public class ActivityItem : MonoBehaviour {
 
         m_ungetButton.gameObject.SetActive(false);
         m_getButton.gameObject.SetActive(false);
-        m_waitButton.gameObject.SetActive(false);
-        // The text is shown but the wait button stays hidden until a state is set.
+        // A new row is not started: its text shows under the wait button.
+        m_waitButton.gameObject.SetActive(true);
         m_timeText.text = string.Format(("has not started"));
     }
 
@@ -79,7 +79,7 @@ public class ActivityItem : MonoBehaviour {
             switch (m_state)
             {
                 case EN_ACTIVITYSTATE.UnBegin:
-                    m_waitButton.gameObject.SetActive(false);
+                    m_waitButton.gameObject.SetActive(true);
                     m_timeText.gameObject.SetActive(true);
                     m_timeText.text = string.Format("has not started");
 
@@ -108,7 +108,7 @@ public class ActivityItem : MonoBehaviour {
         if (m_state == EN_ACTIVITYSTATE.Begin)
         {
             // time is in seconds; 125 shows as 02:05.
-            m_timeText.text = string.Format("Remaining Time: <color=#00ff00>{0}:{1}</color>", ((int)(time / 60)).ToString("00"), (time % 60).ToString("00"));
+            m_timeText.text = string.Format("Remaining Time: <color=#00ff00>{0}:{1}</color>", ((int)(time / 60)).ToString("00"), ((int)(time % 60)).ToString("00"));
         }
     }
 

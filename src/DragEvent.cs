@@ -85,9 +85,9 @@ public class DragEvent : MonoBehaviour
 
     public void leftButtonClick()
     {
-        // The arrow image's full alpha serves as the "can move" check, so a click is ignored
-        // whenever the image is faded.
-        if (m_leftButtonimage.color.a == 1.0f)
+        // The arrow's interactable state, kept by updateButtonStatus, serves as the "can move"
+        // check, so a click is ignored at the list's end and while it is moving.
+        if (m_leftButton.interactable)
         {
             AudioMusicManager.PlayEffectByID("UI_button");
             GetCurrentContent().DOLocalMoveX(GetCurrentContent().localPosition.x + 1280, m_moveSpeed).OnComplete(
@@ -104,7 +104,7 @@ public class DragEvent : MonoBehaviour
 
     public void rightButtonClick()
     {
-        if (m_rightButtonimage.color.a == 1.0f)
+        if (m_rightButton.interactable)
         {
             AudioMusicManager.PlayEffectByID("UI_button");
             GetCurrentContent().DOLocalMoveX(GetCurrentContent().localPosition.x - 1280, m_moveSpeed).OnComplete(
@@ -129,7 +129,7 @@ public class DragEvent : MonoBehaviour
     /// </summary>
     public void rightMove(Vector3 originalPos)
     {
-        if (m_rightButtonimage.color.a == 1.0f)
+        if (m_rightButton.interactable)
         {
             GetCurrentContent().DOLocalMoveX(originalPos.x - 1280, m_moveSpeed).OnComplete(
                 updateButtonStatus);
@@ -141,7 +141,7 @@ public class DragEvent : MonoBehaviour
     
     public void leftMove(Vector3 originalPos)
     {
-        if (m_leftButtonimage.color.a == 1.0f)
+        if (m_leftButton.interactable)
         {
             GetCurrentContent().DOLocalMoveX(originalPos.x + 1280, m_moveSpeed).OnComplete(
                 updateButtonStatus);
@@ -193,6 +193,7 @@ public class DragEvent : MonoBehaviour
         {
             m_leftButtonimage.gameObject.SetActive(false);
             m_rightButton.gameObject.SetActive(false);
+            m_leftButton.interactable = false;
         }
 
         if (GetCurrentContentPage() > 1 && GetCurrentContentPage() < GetCurrentContentMaxPage())

@@ -99,7 +99,7 @@ public class TextPopEffect : MonoBehaviour,IPointerClickHandler
     private void DestorySelf2()
     {
         // Writes fixed results for the first two levels of mode 0 before leaving the scene.
-        SaveManager.Instance.ModeGroup[0].LevelStates[0] = (int)SceneStateController.MODESTATE.MS_Fail;
+        SaveManager.Instance.ModeGroup[0].LevelStates[0] = (int)SceneStateController.MODESTATE.MS_Open;
         SaveManager.Instance.ModeGroup[0].LevelStars[0] = 3;
         SaveManager.Instance.ModeGroup[0].LevelStates[1] = (int)SceneStateController.MODESTATE.MS_Open;
         SaveManager.Instance.SaveModeData();

@@ -53,8 +53,6 @@ public class UIPlayerController : MonoBehaviour
         vp_GlobalEvent.Unregister("ChangeUIPlayerState", ChangeUIPlayerState);
         vp_GlobalEvent<int>.Unregister("ChangeUIPlayerStateByID", ChangeUIPlayerState);
         vp_GlobalEventReturn<GameObject>.Unregister("GetUIPlayer", GetUIPlayer);
-        // These two are registered in OnEnable but only removed here, so re-enabling adds them
-        // again.
         vp_GlobalEvent.Unregister(EventName.GOTOEQUIPUIMODEL, ChangePlayerModel);
         vp_GlobalEvent.Unregister(EventName.EXITEQUIPMODEL, ResetPlayerModel);
     }
@@ -91,13 +89,10 @@ public class UIPlayerController : MonoBehaviour
 
     void ChangeUIPlayerState()
     {
-        // Toggling back to idle also turns the model 180 degrees via Rotate, after the idle state
-        // has already set the angle.
+        // Toggling back to idle faces the model at the idle angle.
         if (m_animator.GetInteger(str_UIPlayerState) == m_state_Aim)
         {
             ChangeUIPlayerState(m_state_Idle);
-            m_rotation.y = 180;
-            m_animator.transform.Rotate(m_rotation);
         }
         else
         {
@@ -168,5 +163,11 @@ public class UIPlayerController : MonoBehaviour
     {
         vp_GlobalEvent.Register(EventName.GOTOEQUIPUIMODEL, ChangePlayerModel);
         vp_GlobalEvent.Register(EventName.EXITEQUIPMODEL, ResetPlayerModel);
+    }
+
+    void OnDisable()
+    {
+        vp_GlobalEvent.Unregister(EventName.GOTOEQUIPUIMODEL, ChangePlayerModel);
+        vp_GlobalEvent.Unregister(EventName.EXITEQUIPMODEL, ResetPlayerModel);
     }
 }

@@ -338,7 +338,7 @@ public class BattleTests
         Assert.Equal("loading", SceneManager.GetActiveScene().name);
         Assert.Equal("MenuScene", GlobalData.m_nextScene);
         Host.Restart();
-        Assert.Equal((int) SceneStateController.MODESTATE.MS_Fail, SaveManager.Instance.ModeGroup[0].LevelStates[0]);
+        Assert.Equal((int) SceneStateController.MODESTATE.MS_Open, SaveManager.Instance.ModeGroup[0].LevelStates[0]);
         Assert.Equal(3, SaveManager.Instance.ModeGroup[0].LevelStars[0]);
         Assert.Equal((int) SceneStateController.MODESTATE.MS_Open, SaveManager.Instance.ModeGroup[0].LevelStates[1]);
     }

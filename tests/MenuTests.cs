@@ -31,7 +31,7 @@ public class MenuTests
         Transform grid = row.transform.Find("Grid");
         Assert.Equal("x1000", grid.Find("awardItem(Clone)/numText").GetComponent<Text>().text);
         Assert.Equal("1", grid.Find("awardItem(Clone)").GetComponent<AwardItem>().transform.Find("icon").GetComponent<Image>().sprite.name);
-        Assert.False(Shown(row, "awardItem"));
+        Assert.True(!Shown(row, "awardItem") && Shown(row, "WaitButton"));
 
         row.UpdateUI((int) EN_ACTIVITYSTATE.Begin, 2);
         Assert.True(Shown(row, "WaitButton") && !Shown(row, "UnGetButton") && !Shown(row, "GetButton"));
@@ -50,7 +50,7 @@ public class MenuTests
         Assert.Equal("Successfully Received", PopUiManager.GetInstance().m_popUIs[0].transform.Find("Text").GetComponent<Text>().text);
         row.UpdateUI((int) EN_ACTIVITYSTATE.UnBegin, 2);
         Assert.Equal("has not started", row.transform.Find("WaitButton/TimeText").GetComponent<Text>().text);
-        Assert.False(Shown(row, "GetButton") || Shown(row, "WaitButton"));
+        Assert.True(!Shown(row, "GetButton") && Shown(row, "WaitButton"));
         Host.Restart();
         Assert.Equal(3, SaveManager.Instance.OnlineStates[2]);
         Assert.Equal(2000, PlayerDataManager.GetInstance().GoldMoney);
@@ -135,7 +135,7 @@ public class MenuTests
         Assert.Equal(80, player.transform.localEulerAngles.y);
         vp_GlobalEvent.Send("ChangeUIPlayerState");
         Assert.Equal(0, animator.GetInteger("State"));
-        Assert.Equal(360, player.transform.localEulerAngles.y);
+        Assert.Equal(180, player.transform.localEulerAngles.y);
         vp_GlobalEvent<int>.Send("ChangeUIPlayerStateByID", 0);
         Assert.Equal(180, player.transform.localEulerAngles.y);
         vp_GlobalEvent.Send(EventName.GOTOEQUIPUIMODEL);

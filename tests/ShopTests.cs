@@ -208,6 +208,7 @@ public class ShopTests
         Assert.Equal(3, drag.GetCurrentContentPage());
         Assert.True(left.interactable && !right.interactable);
         right.OnPointerClick(new PointerEventData());
+        drag.rightMove(Vector3.zero);
         Assert.Equal(3, drag.GetCurrentContentPage());
 
         left.OnPointerClick(new PointerEventData());
@@ -256,6 +257,7 @@ public class ShopTests
         Assert.Equal(new Vector3(-640, 20, 0), drag.GetCurrentContent().localPosition);
         Assert.False(left.gameObject.activeSelf || right.gameObject.activeSelf);
         right.OnPointerClick(new PointerEventData());
+        drag.leftMove(Vector3.zero);
         Assert.Equal(1, drag.GetCurrentContentPage());
     }
 
