@@ -167,7 +167,7 @@ public class GameStatistics
     public static int GetHitHeadCount()
     {
         // Mission type 3 is the all-headshots mission.
-        return GetHitHeadCount(3);
+        return GetHitHeadCount((int)ConstValue.GUIDE_TYPE.HEAD_SHOOT);
     }
 
     /// <summary>
@@ -175,26 +175,26 @@ public class GameStatistics
     /// </summary>
     public static int GetHitHeadCount(int missionType)
     {
-        if (missionType == 3)
+        if (missionType == (int)ConstValue.GUIDE_TYPE.HEAD_SHOOT)
             return m_hitHeadCount;
-        else if(missionType==5)
+        else if(missionType == (int)GameDefine.N_LEVEL_MISSION_TYPE.HeadshotGrenadeSoldiers)
         {
             return m_grenadeHitHeadCount;
         }
-        else if (missionType == 6)
+        else if (missionType == (int)GameDefine.N_LEVEL_MISSION_TYPE.HeadshotSnipers)
         {
             return m_snipeHitHeadCount;
         }
-        else if (missionType == 13)
+        else if (missionType == (int)GameDefine.N_LEVEL_MISSION_TYPE.HeadshotMedicalSoldiers)
         {
             return m_addHPHitHeadCount;
         }
-        else if (missionType == 14)
+        else if (missionType == (int)GameDefine.N_LEVEL_MISSION_TYPE.HeadshotRocketSoldiers)
         {
             return m_rpgHitHeadCount;
         }
         //HeadShoot16
-        else if (missionType == 16)
+        else if (missionType == (int)GameDefine.N_LEVEL_MISSION_TYPE.HeadshotMGunSoldiers)
         {
             return m_MACHI_HitHeadCount;
         }

@@ -47,7 +47,7 @@ public class MissionInfo
         {
             return "Continuous kill " + missionValue.ToString() + " enemies";
         }
-        else if (missionType == 3)
+        else if (missionType == (int)ConstValue.GUIDE_TYPE.HEAD_SHOOT)
         {
             return "Headshot " + missionValue.ToString() + " enemies";
         }
@@ -63,11 +63,11 @@ public class MissionInfo
         {
             return "Headshot " + missionValue.ToString() + " snipers";
         }
-        else if (missionType == 7)
+        else if (missionType == (int)GameDefine.N_LEVEL_MISSION_TYPE.HPPercent)
         {
             return "Complete with more than " + missionValue.ToString() + "% HP";
         }
-        else if (missionType == 8)
+        else if (missionType == (int)GameDefine.N_LEVEL_MISSION_TYPE.CompleteInSeconds)
         {
             return "Complete in " + missionValue.ToString() + " seconds";
         }

@@ -153,7 +153,7 @@ public class ReBornManager : MonoBehaviour
             PlayerDataManager.GetInstance().m_IsGameOver = true;
         }
         break;
-        case 18:
+        case (int)BuyManager.EN_KindType.e_ReBornPre:
 
             // m_isBuyIng is set only when an SDK is active; SetBuyState on BUYSTATE clears it and
             // re-enables the buttons.
@@ -177,7 +177,7 @@ public class ReBornManager : MonoBehaviour
             BattleUIManager.Instance.HideEventMask(true, BattleUIManager.HideMaskType.E_commom);
 
             break;
-        case 33:
+        case (int)BuyManager.EN_KindType.e_CheapReborn:
 
             if (FunctionSwitch.SDK != 0)
             {
