@@ -59,8 +59,8 @@ public class ActivityItem : MonoBehaviour {
             go.transform.localEulerAngles = Vector3.zero;
             go.transform.localScale = Vector3.one;
 
-            AwardItem m_item2 = go.GetComponent<AwardItem>();
-            m_item2.UpdateUI(m_awards[i]);
+            AwardItem awardItem = go.GetComponent<AwardItem>();
+            awardItem.UpdateUI(m_awards[i]);
         }
     }
 

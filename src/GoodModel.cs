@@ -185,18 +185,18 @@ public class GoodModel : MonoBehaviour
             image.SetNativeSize();
         }
 
-        BuyManager.KindsInfo temp = BuyManager.GetInstance().GetKindsById(m_goodInfo.kindsId);
+        BuyManager.KindsInfo kindsInfo = BuyManager.GetInstance().GetKindsById(m_goodInfo.kindsId);
         // When a store product exists for this kind, its localized price string is shown in place
         // of the table price.
-        Dorderel.IAPManager.IAP tempIAP = Dorderel.IAPManager.Instance.GetIAP(((int)m_goodInfo.kindsId).ToString());
-        if (tempIAP == null)
+        Dorderel.IAPManager.IAP iap = Dorderel.IAPManager.Instance.GetIAP(((int)m_goodInfo.kindsId).ToString());
+        if (iap == null)
         {
-            m_moneyNum.text = temp.goodPrice.ToString();
+            m_moneyNum.text = kindsInfo.goodPrice.ToString();
         }
         else
         {
-            m_moneyNum.text = tempIAP.localizedPriceString;
-            m_buyNum.GetComponentInChildren<Text>().text = tempIAP.amount.ToString();
+            m_moneyNum.text = iap.localizedPriceString;
+            m_buyNum.GetComponentInChildren<Text>().text = iap.amount.ToString();
         }
 
         if (VipManage.GetInstance().GetIsBuyVip())
@@ -259,7 +259,7 @@ public class GoodModel : MonoBehaviour
 
             // Stars come from the weapon in the first object of the kind; star objects at or above
             // the level are switched off and never switched back on here.
-            int level = WeaponDataManager.instance.getWeaponStarLevel(temp.objList[0].objectId);
+            int level = WeaponDataManager.instance.getWeaponStarLevel(kindsInfo.objList[0].objectId);
             for(int i=0;i< m_starmax;i++)
             {
                 if (i >= level)
@@ -312,7 +312,7 @@ public class GoodModel : MonoBehaviour
             // m_spriteBuyNum must have an entry for each gold and diamond good id, indexed by id
             // minus one.
             m_buyNum.GetComponent<Image>().sprite = m_spriteBuyNum[m_goodInfo.goodId - 1];
-            m_buyNum.GetComponentInChildren<Text>().text = "You get " + temp.objList[0].objectNum;
+            m_buyNum.GetComponentInChildren<Text>().text = "You get " + kindsInfo.objList[0].objectNum;
         }
         else
         {

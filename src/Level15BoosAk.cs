@@ -9,10 +9,10 @@ using UnityEngine.UI;
 public class Level15BoosAk : MonoBehaviour
 {
     private EnemyModel m_model;
-    private bool m_ak;
+    private bool m_tipShown;
     private GameObject m_guid;
     private Text m_text;
-    private Button m_bu;
+    private Button m_tipButton;
     void Awake()
     {
         m_model = GetComponent<EnemyModel>();
@@ -20,8 +20,8 @@ public class Level15BoosAk : MonoBehaviour
         m_guid = GameObject.Instantiate(Resources.Load("common/TipCanvas")) as GameObject;
         m_guid.SetActive(false);
         m_text = m_guid.transform.Find("TipButton/systemBoard/boardText").GetComponent<Text>();
-        m_bu = m_guid.transform.Find("TipButton").GetComponent<Button>();
-        m_bu.onClick.AddListener(SendGun);
+        m_tipButton = m_guid.transform.Find("TipButton").GetComponent<Button>();
+        m_tipButton.onClick.AddListener(SendGun);
 
 
         vp_GlobalEvent.Register(EventName.SENDPOP, SendPop);
@@ -39,7 +39,7 @@ public class Level15BoosAk : MonoBehaviour
     void LateUpdate()
     {
         // The prompt is shown only once per boss.
-        if (m_ak)
+        if (m_tipShown)
         {
             return;
         }
@@ -49,7 +49,7 @@ public class Level15BoosAk : MonoBehaviour
             PauseGameManager.Instance().PauseGame();
             m_text.text = "BOSS is too strong, experience M4A1!";
             m_guid.SetActive(true);
-            m_ak = true;
+            m_tipShown = true;
         }
     }
 
@@ -59,7 +59,7 @@ public class Level15BoosAk : MonoBehaviour
     {
         PauseGameManager.Instance().ResumeGame();
         vp_GlobalEvent<int>.Send(EventName.SENDGUIDEAWARD, 2);
-        m_bu.onClick.RemoveListener(SendGun);
+        m_tipButton.onClick.RemoveListener(SendGun);
         Destroy(m_guid);
     }
 }

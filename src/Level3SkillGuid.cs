@@ -11,8 +11,8 @@ public class Level3SkillGuid : MonoBehaviour {
     private GameObject m_guid;
     private Transform m_guidsys;
     private Text m_text;
-    private Transform m_oldp;
-    private Transform m_b;
+    private Transform m_oldParent;
+    private Transform m_skillButton;
     void Awake()
     {
         m_guid = GameObject.Instantiate(Resources.Load("battleui/GuideCanvas")) as GameObject;
@@ -29,16 +29,16 @@ public class Level3SkillGuid : MonoBehaviour {
         vp_GlobalEvent<string>.Unregister(EventName.GUIDSKILL, GuidSkill);
     }
 
-    void GuidSkill(string s)
+    void GuidSkill(string buttonName)
     {
         GameObject joyStickControl = GameObject.Find("joyStickControl");
         // The button is enabled and reparented so it stays clickable above the guide overlay.
-        Transform mm = joyStickControl.transform.Find(s);
-        mm.gameObject.SetActive(true);
-        m_b = mm;
+        Transform skillButton = joyStickControl.transform.Find(buttonName);
+        skillButton.gameObject.SetActive(true);
+        m_skillButton = skillButton;
         PauseGameManager.Instance().PauseGame();
-        m_oldp = mm.parent;
-        mm.SetParent(m_guidsys, false);
+        m_oldParent = skillButton.parent;
+        skillButton.SetParent(m_guidsys, false);
         m_text.text = "Experience full-screen bombing!";
       
         m_guid.SetActive(true);
@@ -47,8 +47,8 @@ public class Level3SkillGuid : MonoBehaviour {
 
     void SendSkill()
     {
-        // Assumes GuidSkill ran first; m_b and m_oldp are only set there.
-        m_b.SetParent(m_oldp, false);
+        // Assumes GuidSkill ran first; m_skillButton and m_oldParent are only set there.
+        m_skillButton.SetParent(m_oldParent, false);
         PauseGameManager.Instance().ResumeGame();
         Destroy(m_guid);
     }

@@ -141,9 +141,9 @@ public class ReBornManager : MonoBehaviour
     /// <summary>
     /// 0 declines the revive, 18 buys the regular revive and 33 buys the cheap first revive.
     /// </summary>
-    public void ClickButton(int isBuy)
+    public void ClickButton(int kindsId)
     {
-        switch(isBuy)
+        switch(kindsId)
         {
         case  0:
         {

@@ -178,14 +178,14 @@ public class TitleMain : MonoBehaviour
 
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
-            string ldsstring = Sample.Instance().get(0, "Sample");
+            string sampleText = Sample.Instance().get(0, "Sample");
             // Cleans the raw text into JSON: doubled quotes become single, spaces are removed and
             // the outer wrapping characters are cut.
-            ldsstring = ldsstring.Replace("\"\"", "\"");
-            ldsstring = ldsstring.Replace(" ", string.Empty);
-            ldsstring = ldsstring.Substring(1, ldsstring.Length-2);
-            var ld = SimpleJSON.JSONNode.Parse(ldsstring);
-            PushManager.Instance.GetConfig(ld);
+            sampleText = sampleText.Replace("\"\"", "\"");
+            sampleText = sampleText.Replace(" ", string.Empty);
+            sampleText = sampleText.Substring(1, sampleText.Length-2);
+            var pushConfig = SimpleJSON.JSONNode.Parse(sampleText);
+            PushManager.Instance.GetConfig(pushConfig);
         }
 
         m_gameVersion.text = FunctionSwitch.VERSION;
