@@ -37,7 +37,7 @@ public class ActivityItem : MonoBehaviour {
         m_getButton.gameObject.SetActive(false);
         // A new row is not started: its text shows under the wait button.
         m_waitButton.gameObject.SetActive(true);
-        m_timeText.text = string.Format(("has not started"));
+        m_timeText.text = "has not started";
     }
 
     public void CreateAward(int award_id)
@@ -81,7 +81,7 @@ public class ActivityItem : MonoBehaviour {
                 case EN_ACTIVITYSTATE.UnBegin:
                     m_waitButton.gameObject.SetActive(true);
                     m_timeText.gameObject.SetActive(true);
-                    m_timeText.text = string.Format("has not started");
+                    m_timeText.text = "has not started";
 
                     break;
                 case EN_ACTIVITYSTATE.Begin:

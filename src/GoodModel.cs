@@ -113,7 +113,7 @@ public class GoodModel : MonoBehaviour
         m_lvText.gameObject.SetActive(true);
         m_discountImg.gameObject.SetActive(true);
         m_songboard.SetActive(false);
-        m_buyNum.gameObject.SetActive(true);
+        m_buyNum.SetActive(true);
         m_starPanel.SetActive(true);
         m_nosell.SetActive(false);
         m_nosellText.gameObject.SetActive(false);
@@ -131,7 +131,7 @@ public class GoodModel : MonoBehaviour
         m_lvText.gameObject.SetActive(false);
         m_discountImg.gameObject.SetActive(false);
         m_songboard.SetActive(false);
-        m_buyNum.gameObject.SetActive(false);
+        m_buyNum.SetActive(false);
         m_starPanel.SetActive(false);
         m_double.SetActive(false);
         m_nosell.SetActive(true);
@@ -171,18 +171,17 @@ public class GoodModel : MonoBehaviour
             return;
         }
 
-        Image image = m_money.GetComponent<Image>();
         // The currency icon array is indexed by the unit enum value, so entries must follow that
         // enum's order; an empty slot hides the icon.
-        image.sprite = m_spriteUnit[(int) BuyManager.GetInstance().GetKindsById(m_goodInfo.kindsId).goodUnit];
-        if (image.sprite == null)
+        m_money.sprite = m_spriteUnit[(int) BuyManager.GetInstance().GetKindsById(m_goodInfo.kindsId).goodUnit];
+        if (m_money.sprite == null)
         {
-            image.enabled = false;
+            m_money.enabled = false;
         }
         else
         {
-            image.enabled = true;
-            image.SetNativeSize();
+            m_money.enabled = true;
+            m_money.SetNativeSize();
         }
 
         BuyManager.KindsInfo kindsInfo = BuyManager.GetInstance().GetKindsById(m_goodInfo.kindsId);
@@ -209,7 +208,7 @@ public class GoodModel : MonoBehaviour
                 m_vipMoneyNum.text =
                     (BuyManager.GetInstance().GetKindsById(m_goodInfo.kindsId).goodPrice *
                      VipManage.GetInstance().GetDiamondDiscount()).ToString();
-                m_discountText.text = string.Format("{0}{1}{2}", 20, "%", " OFF");
+                m_discountText.text = "20% OFF";
                 m_xiexian.gameObject.SetActive(true);
                 m_discountImg.gameObject.SetActive(true);
                 m_vipMoneyNum.gameObject.SetActive(true);
@@ -233,7 +232,7 @@ public class GoodModel : MonoBehaviour
         m_goodInfo.goodHaveNum = BuyManager.GetInstance().IsHavedByKindId(m_goodInfo.kindsId);
         if (m_goodInfo.goodHaveNum)
         {
-            m_haveText.text = string.Format("{0}", "Already Owned");
+            m_haveText.text = "Already Owned";
             m_buy.interactable = false;
             m_buyText.interactable = false;
         }
@@ -292,14 +291,7 @@ public class GoodModel : MonoBehaviour
         if (m_goodInfo.goodType == GameDefine.EN_GoodType.GoodGold ||
             m_goodInfo.goodType == GameDefine.EN_GoodType.GoodDiamond)
         {
-            if (m_goodInfo.goodType == GameDefine.EN_GoodType.GoodGold)
-            {
-                m_songNum.text = m_jinsong[m_goodInfo.goodId - 1];
-            }
-            else
-            {
-                m_songNum.text = m_jinsong[m_goodInfo.goodId - 1];
-            }
+            m_songNum.text = m_jinsong[m_goodInfo.goodId - 1];
 
             m_songboard.SetActive(true);
             // Big gold and big diamond packs never show the bonus board.

@@ -49,7 +49,7 @@ public class LevelBoosAk : MonoBehaviour {
             {
                 // Fires only in level 1 for enemy type 13, below 10% HP, with no other guide
                 // active and the boss not dead.
-                if (m_model.Loaded && !GuideManager.Instance().isGuide() && m_model.Enemy_CurrentHp > 0 && m_model.Enemy_CurrentHp < 0.10f * m_model.enemy_HP && (int)GlobalData.levelNum == 1 && m_model.enemy_type == 13)
+                if (m_model.Loaded && !GuideManager.Instance().isGuide() && m_model.Enemy_CurrentHp > 0 && m_model.Enemy_CurrentHp < 0.10f * m_model.enemy_HP && GlobalData.levelNum == 1 && m_model.enemy_type == 13)
                 {
                     m_inspecial = true;
                     m_model.State = EnemyModel.E_ENEMY_STATE.Invincible;

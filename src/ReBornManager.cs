@@ -28,7 +28,7 @@ public class ReBornManager : MonoBehaviour
 
         // The first-revive flag is read once per instance; nothing here writes "GameFirstReBorn",
         // so it stays true until that key is set elsewhere.
-        m_first = PlayerPrefs.GetInt("GameFirstReBorn", 0) == 0 ? true : false;
+        m_first = PlayerPrefs.GetInt("GameFirstReBorn", 0) == 0;
 
         m_desText = transform.Find("PanelBg/ImageBg/curebag/TextIntro").GetComponent<Text>();
 
@@ -42,10 +42,6 @@ public class ReBornManager : MonoBehaviour
     {
         m_button.gameObject.SetActive(false);
         m_firstButton.gameObject.SetActive(false);
-
-        if (IsCanBuy(BuyManager.EN_KindType.e_CheapReborn))
-        {
-        }
 
         if (m_first)
         {
@@ -167,9 +163,6 @@ public class ReBornManager : MonoBehaviour
             if (IsCanBuy(BuyManager.EN_KindType.e_ReBornPre))
             {
                 BuyManager.GetInstance().ShopBuy(BuyManager.EN_KindType.e_ReBornPre, GameDefine.EN_UnitType.UnitDiamond, 20.0f);
-            }
-           else
-            {
             }
 
             // Disabling the Button component blocks repeat taps until SetBuyState runs.

@@ -50,7 +50,7 @@ public class TextPopEffect : MonoBehaviour,IPointerClickHandler
     {
         // Stops once the shown text equals the full content, so the Substring length never passes
         // the content length.
-        if(!(m_text.text == m_showContent))
+        if(m_text.text != m_showContent)
         {
             m_text.text = m_showContent.Substring(0, m_showContentLength);
             m_showContentLength++;
@@ -68,7 +68,7 @@ public class TextPopEffect : MonoBehaviour,IPointerClickHandler
     public void ShowAllContent()
     {
         // If typing already finished, the close is already scheduled, so nothing is done here.
-        if (!(m_text.text == m_showContent))
+        if (m_text.text != m_showContent)
         {
 
             this.CancelInvoke("RefreshTextContent");
