@@ -94,9 +94,9 @@ public class TextPopEffect : MonoBehaviour,IPointerClickHandler
             PushManager.Instance.ShowPoint((BuyManager.EN_KindType)lastItemID, true);
         }
 
-        TimerUtil.In(1.5f, DestorySelf2);
+        TimerUtil.In(1.5f, SaveTutorialAndReturn);
     }
-    private void DestorySelf2()
+    private void SaveTutorialAndReturn()
     {
         // Writes fixed results for the first two levels of mode 0 before leaving the scene.
         SaveManager.Instance.ModeGroup[0].LevelStates[0] = (int)SceneStateController.MODESTATE.MS_Open;
